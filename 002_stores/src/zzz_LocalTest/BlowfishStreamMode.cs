@@ -1,0 +1,8 @@
+namespace ObveTec.Crypto
+{
+	public enum BlowfishStreamMode
+	{
+		Read,
+		Write			
+	}
+}
