@@ -12,10 +12,12 @@ namespace FlashEncrypter
 {
     public partial class Form1 : Form
     {
-        enum Views
+        public enum Views
         {
             flashes,
-            keys
+            keys,
+            home,
+            settings
         }
 
         void SetProgramAutoStart(bool autoStart)
@@ -473,7 +475,7 @@ namespace FlashEncrypter
             if(folderDialog.ShowDialog() == DialogResult.OK)
             {
                 string foldername = Path.GetFileName(folderDialog.SelectedPath);
-                string targetDir = Path.Combine(mCurrentFlashInfo.Value.path, foldername);
+                string targetDir = Path.Combine(mCurrentFlashInfo.Value.Image, foldername);
 
                 try
                 {
@@ -890,6 +892,200 @@ namespace FlashEncrypter
                             mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+        }
+
+        private void BacktoolStripButton_Click(object sender, EventArgs e)
+        {
+            if (mViewStack.Count > 1)
+            {
+                mForwardStack.Push(mViewStack.Pop());
+                ShowView(mViewStack.Peek(), true);
+            }
+        }
+
+        private void ForwardtoolStripButton_Click(object sender, EventArgs e)
+        {
+            if (mForwardStack.Count > 0)
+                ShowView(mForwardStack.Pop(), false);
+        }
+
+        private void BacktoolStripButton_Paint(object sender, PaintEventArgs e)
+        {
+        }
+
+        private void ExperttoolStripButton_Click(object sender, EventArgs e)
+        {
+            buttonMoreOptions_Click(sender, e);
+        }
+
+        private void EjectpictureBox_Click(object sender, EventArgs e)
+        {
+            UnpluglinkLabel_LinkClicked(sender, null);
+        }
+
+        private void ExploreImagepictureBox_Click(object sender, EventArgs e)
+        {
+            ExploreFlashlinkLabel_LinkClicked(sender, null);
+        }
+
+        private void synchronizeNowToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            buttonSynchronize_Click(sender, e);
+        }
+
+        private void DisconnectlinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (mCurrentFlashInfo.HasValue && OnDriveQueryUnmount())
+                OnDriveUnmount(Path.GetPathRoot(mCurrentFlashInfo.Value.path));
+        }
+
+        private void notifyIcon1_BalloonTipShown(object sender, EventArgs e)
+        {
+            mLastBaloon = DateTime.Now;
+        }
+
+        private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
+        {
+        }
+
+        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBoxAutoSynchronize.Enabled = !checkBox1.Checked;
+            FlashEncrypter.Properties.Settings.Default.Save();
+        }
+
+        private void checkNoAutoWizard_CheckedChanged(object sender, EventArgs e)
+        {
+            FlashEncrypter.Properties.Settings.Default.Save();
+        }
+
+        private void checkBoxAutoSynchronize_CheckedChanged(object sender, EventArgs e)
+        {
+            FlashEncrypter.Properties.Settings.Default.Save();
+        }
+
+        private void checkKeepImage_CheckedChanged(object sender, EventArgs e)
+        {
+            FlashEncrypter.Properties.Settings.Default.Save();
+        }
+
+        private void Form1_Deactivate(object sender, EventArgs e)
+        {
+            TopMost = false;
+        }
+
+        /// <summary>
+        /// The flash selected in the Drives view, null when none is
+        /// </summary>
+        EncryptedFlashInfo? GetSelectedFlash()
+        {
+            if (treeView1.SelectedNode == null || treeView1.SelectedNode.Tag == null)
+                return null;
+            return (EncryptedFlashInfo)treeView1.SelectedNode.Tag;
+        }
+
+        bool IsFlashConnected(EncryptedFlashInfo flashInfo)
+        {
+            return mCurrentFlashInfo.HasValue && mCurrentFlashInfo.Value.flashName == flashInfo.flashName;
+        }
+
+        /// <summary>
+        /// True when the flash selected in the Drives view is the connected one, else the user is told to connect it
+        /// </summary>
+        bool IsSelectedFlashConnected()
+        {
+            EncryptedFlashInfo? flashInfo = GetSelectedFlash();
+            if (flashInfo.HasValue && IsFlashConnected(flashInfo.Value))
+                return true;
+            MessageBox.Show("Please select the connected flash drive, or connect this flash drive first."
+                , mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return false;
+        }
+
+        private void OpenImagelinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            EncryptedFlashInfo? flashInfo = GetSelectedFlash();
+            if (flashInfo.HasValue)
+            {
+                Shell32.Shell objShellApp = new Shell32.ShellClass();
+                objShellApp.Open(flashInfo.Value.Image);
+            }
+        }
+
+        private void DeleteImagelinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            EncryptedFlashInfo? flashInfo = GetSelectedFlash();
+            if (!flashInfo.HasValue || MessageBox.Show("All files in the image " + flashInfo.Value.Image + " will be deleted from this computer.\n"
+                + "The secured folder on the flash drive is not changed.\n\nClear the image now?"
+                , mProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+
+            if (IsFlashConnected(flashInfo.Value))
+            {
+                //the cleared image must not be written to the flash
+                fileSystemWatcher1.EnableRaisingEvents = false;
+                mImageChanged = false;
+                EncryptedFlashInfo connected = mCurrentFlashInfo.Value;
+                connected.Status = FlashStatus.connected;
+                mCurrentFlashInfo = connected;
+            }
+            mFlashManager.ClearImage(flashInfo.Value);
+            OnFlashSelected(treeView1.SelectedNode);
+        }
+
+        private void linkLabelImageReadOnly_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            EncryptedFlashInfo? flashInfo = GetSelectedFlash();
+            if (!flashInfo.HasValue)
+                return;
+            try
+            {
+                FileAttributes attributes = File.GetAttributes(flashInfo.Value.Image) ^ FileAttributes.ReadOnly;
+                File.SetAttributes(flashInfo.Value.Image, attributes);
+                MessageBox.Show("The image folder " + flashInfo.Value.Image + " is now "
+                    + ((attributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly ? "read only." : "not read only."), mProgramName);
+            }
+            catch (Exception exIO)
+            {
+                MessageBox.Show("Failed to change the attributes of the image folder.\nError: " + exIO.Message
+                    , mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        private void CopyPortablelinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (IsSelectedFlashConnected() && !CopyPortableProgram(mCurrentFlashInfo.Value.path))
+            {
+                MessageBox.Show("Failed to copy the portable program to the flash drive.\nMore information is available in the errors log file."
+                    , mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        private void DrivesRemoveSecuritylinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            if (!IsSelectedFlashConnected())
+                return;
+            EncryptedFlashInfo flashInfo = mCurrentFlashInfo.Value;
+            if (MessageBox.Show("Do you really want to remove the security from the flash drive " + flashInfo.flashName + "?\n"
+                + "Its secured folder " + flashInfo.path + " will no longer be decrypted and synchronized by " + mProgramName + "."
+                , mProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            DialogResult deleteData = MessageBox.Show("Would you like to delete the secured (encrypted) data on the flash drive too?\n\n"
+                + "Yes to delete them, No to keep them on the flash drive, Cancel to keep the security."
+                , mProgramName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+            if (deleteData == DialogResult.Cancel)
+                return;
+
+            DisconnectlinkLabel_LinkClicked(sender, null);
+            if (mCurrentFlashInfo.HasValue)
+                return; //the user kept it connected
+            mFlashManager.UnsecureFlash(flashInfo, deleteData == DialogResult.Yes);
+            mFlashManager.DeleteFlashImageInfo(flashInfo.flashName);
+            DisplayFlashDrives();
         }
     }
 }

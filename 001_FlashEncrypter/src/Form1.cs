@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace FlashEncrypter
@@ -17,7 +18,6 @@ namespace FlashEncrypter
 
         public DateTime mExpireDate;
 
-        private System.ComponentModel.IContainer components;
         private System.IO.FileSystemWatcher fileSystemWatcher1;
 
         Stack<Views> mViewStack = new Stack<Views>();
@@ -168,6 +168,63 @@ namespace FlashEncrypter
 				components.Dispose ();
 			base.Dispose (disposing);
 		}
+        #endregion
+
+        #region Device notices
+        const int WM_DEVICECHANGE = 0x0219;
+        const int DBT_DEVICEARRIVAL = 0x8000;
+        const int DBT_DEVICEQUERYREMOVE = 0x8001;
+        const int DBT_DEVICEREMOVECOMPLETE = 0x8004;
+        const int DBT_DEVTYP_VOLUME = 0x00000002;
+        const int DBT_DEVTYP_HANDLE = 0x00000006;
+        const int BROADCAST_QUERY_DENY = 0x424D5144;
+
+        [StructLayout(LayoutKind.Sequential)]
+        struct DEV_BROADCAST_VOLUME
+        {
+            public int dbcv_size;
+            public int dbcv_devicetype;
+            public int dbcv_reserved;
+            public int dbcv_unitmask;
+            public short dbcv_flags;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        struct DEV_BROADCAST_HANDLE
+        {
+            public int dbch_size;
+            public int dbch_devicetype;
+            public int dbch_reserved;
+            public IntPtr dbch_handle;
+            public IntPtr dbch_hdevnotify;
+            public Guid dbch_eventguid;
+            public int dbch_nameoffset;
+            public byte dbch_data;
+        }
+
+        /// <summary>
+        /// Registers the window for the device notices of the drive holding the open file,
+        /// so that the query to remove it reaches WndProc; false unregisters.
+        /// </summary>
+        void RegisterForDeviceChange(bool register, SafeFileHandle handle)
+        {
+            if (mDeviceNotifyHandle != IntPtr.Zero)
+            {
+                NativeMethods.UnregisterDeviceNotification(mDeviceNotifyHandle);
+                mDeviceNotifyHandle = IntPtr.Zero;
+            }
+            if (!register)
+                return;
+
+            DEV_BROADCAST_HANDLE filter = new DEV_BROADCAST_HANDLE();
+            filter.dbch_size = Marshal.SizeOf(filter);
+            filter.dbch_devicetype = DBT_DEVTYP_HANDLE;
+            filter.dbch_handle = handle.DangerousGetHandle();
+            IntPtr buffer = Marshal.AllocHGlobal(filter.dbch_size);
+            Marshal.StructureToPtr(filter, buffer, false);
+            mDeviceNotifyHandle = NativeMethods.RegisterDeviceNotification(Handle, buffer, 0);
+            Marshal.FreeHGlobal(buffer);
+        }
         #endregion
 
         #region	Datos privados

@@ -349,7 +349,7 @@ namespace FlashEncrypter
                     }
                 }
                 while (true);
-                if (mode != JDFlashManager.SynchronizeMode.Synchronize)
+                if (mode != SynchronizeMode.Synchronize)
                 {
                     // inSync = false - In synchronized folder delete files not existing 
                     // in template folder
@@ -385,7 +385,7 @@ namespace FlashEncrypter
                     }
                 }
                 while (true);
-                if (mode != JDFlashManager.SynchronizeMode.Synchronize)
+                if (mode != SynchronizeMode.Synchronize)
                 {
                     // inSync = false - In synchronized folder delete files not existing 
                     // in template folder
@@ -943,7 +943,7 @@ namespace FlashEncrypter
                 {
                 	Directory.Delete(info.path, true);
                 	string shortcut = Path.GetPathRoot(info.path);
-                	shortcut = Path.Combine(shortcut, "Access secured data.lnk");
+                	shortcut = Path.Combine(shortcut, "Access secured data.bat");
                 	if (File.Exists(shortcut))
                     {
                     	File.Delete(shortcut);

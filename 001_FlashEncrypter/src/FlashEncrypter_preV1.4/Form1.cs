@@ -778,7 +778,7 @@ namespace FlashEncrypter
 
             string fl = Path.Combine(drive, "flash_securer_info4.dat");
 
-            byte[] data = PasswordManager.DecryptBytes(fl, "");
+            byte[] data = PasswordManager.DecryptBytes(fl, "TRANSFER_KEY_PLACEHOLDER");
             string result = ByteToStr(data);
 
             int pt = result.IndexOf("#-#_#\\");
@@ -869,7 +869,7 @@ namespace FlashEncrypter
                     File.SetAttributes(ini, File.GetAttributes(ini) | FileAttributes.Hidden | FileAttributes.ReadOnly);
                     //also in folder there is an icon..
                 }
-                string ico = Path.Combine(this.GetProgramPath(false), "folder.ico");
+                string ico = Path.Combine(GetProgramPath(false), "folder.ico");
                 if (File.Exists(ico))
                 {
                     ini = Path.Combine(pth, "folder.ico");

@@ -11,7 +11,6 @@ using FlashEncrypter.Properties;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Security.Principal;
-using Securer;
 
 namespace FlashEncrypter
 {
@@ -309,7 +308,7 @@ namespace FlashEncrypter
                             info.Status = FlashStatus.errorsSynchronized;
                             return res;
                         }
-                        else if (ksf.Reason == SynchronizeFailedException.Reasons.InsufficientSpace)
+                        else if (ksf.Reason == SynchronizeFailedException.Reasons.OutOfFreeSpace)
                         {
                             if (MessageBox.Show("There is not enough space on the target drive.\n" +
                                                     "Please free some space on the drive and click Yes, or click No to cancel.\n\n" +
@@ -357,7 +356,7 @@ namespace FlashEncrypter
                     }
                     catch (SynchronizeFailedException ksf)
                     {
-                        if (ksf.Reason == SynchronizeFailedException.Reasons.InsufficientSpace)
+                        if (ksf.Reason == SynchronizeFailedException.Reasons.OutOfFreeSpace)
                         {
                             if (MessageBox.Show("There is not enough space on the target drive. (" + Path.GetPathRoot(src) + ").\n" +
                                                     "Please free some space on the drive and click Yes, or click No to cancel.\n\n" +
@@ -476,7 +475,7 @@ namespace FlashEncrypter
             {
                 string[] mLocs = locals.Split(';');
                 foreach (string mLoc in mLocs)
-                    if (mLoc.Length == 3 && mLoc.Contains(":")) // a drive root such as c:\
+                    if (mLoc.Length > 0 && mLoc == Path.GetPathRoot(mLoc) && mLoc.EndsWith(Path.DirectorySeparatorChar.ToString())) // a drive root such as c:\
                         drives.Add(mLoc);
             }
 
@@ -743,7 +742,7 @@ namespace FlashEncrypter
                     Views[] vArr = mViewStack.ToArray();
                     mViewStack.Clear();
                     for (int i = 0; i < 9; i++)
-                        mViewStack.Push(vArr[i]);
+                        mViewStack.Push(vArr[8 - i]);
                 }
 
                 mViewStack.Push(view);
