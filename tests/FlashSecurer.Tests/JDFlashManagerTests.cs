@@ -105,6 +105,7 @@ namespace FlashEncrypter.Tests
             Write("x", now, "target", "gonedir", "file.txt");
             Write("x", now, "target", JDFlashManager.EncrypterDataXml);
             Write("x", now, "target", Portable, "setup.exe");
+            Write("x", now, "target", Portable.ToLower(), "setup.exe");
 
             mManager.wDeleteInSynchronizedFolder(mTemp.Sub("target", "*.*"), mTemp.Sub("template"));
 
@@ -115,6 +116,7 @@ namespace FlashEncrypter.Tests
             Assert.False(Directory.Exists(mTemp.Sub("target", "gonedir")));
             Assert.True(File.Exists(mTemp.Sub("target", JDFlashManager.EncrypterDataXml)));
             Assert.True(Directory.Exists(mTemp.Sub("target", Portable)));
+            Assert.True(Directory.Exists(mTemp.Sub("target", Portable.ToLower())));
         }
 
         [Fact]
@@ -153,6 +155,16 @@ namespace FlashEncrypter.Tests
                 mManager.DeleteFlashImageInfo(flashName);
             }
             Assert.DoesNotContain(mManager.GetFlashImages(), known => known.flashName == flashName);
+        }
+
+        [Fact]
+        public void An_info_file_whose_image_leaves_the_images_folder_is_refused()
+        {
+            FlashWizard.WriteFlashInfo(mTemp.Path, mTemp.Sub("Secured"), "key name", "", "../escaped");
+
+            EncryptedFlashInfo info;
+            Assert.False(mManager.IsDriveEncrypted(mTemp.Path, out info));
+            Assert.DoesNotContain(mManager.GetFlashImages(), known => known.flashName == "../escaped");
         }
     }
 }

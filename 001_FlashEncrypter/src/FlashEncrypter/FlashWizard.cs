@@ -385,6 +385,13 @@ namespace FlashEncrypter
                     Form1.mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            // the name is the image's folder name, inside the images root
+            if (mFlashName != Path.GetFileName(mFlashName) || mFlashName.Trim('.').Length == 0)
+            {
+                MessageBox.Show("Please enter a name of the flash drive that can be a folder name.",
+                    Form1.mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             string root = Path.GetPathRoot(mEncryptedPath);
             if (string.Compare(root, mDrive, true) != 0
                 || mEncryptedPath.TrimEnd(Path.DirectorySeparatorChar).Length <= root.TrimEnd(Path.DirectorySeparatorChar).Length)

@@ -113,7 +113,10 @@ namespace FlashEncrypter
                     keyHint = node.SelectSingleNode("hint").InnerText;
                     flashName = node.SelectSingleNode("name").InnerText;
 
-                    if (flashName.Length == 0)
+                    // the image must stay a folder inside the images root
+                    string imagesRoot = Path.GetFullPath(mImagesRoot).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+                    string imagePath = Path.GetFullPath(GetFlashImagePath(flashName)).TrimEnd(Path.DirectorySeparatorChar);
+                    if (flashName.Length == 0 || !imagePath.StartsWith(imagesRoot, StringComparison.Ordinal))
                         return false;
 
                     string currDrive = Path.GetPathRoot(path);
@@ -339,12 +342,16 @@ namespace FlashEncrypter
                         else if (x.Reason == SynchronizeFailedException.Reasons.OutOfFreeSpace)
                         {
                             if (MessageBox.Show("There is not enough space on the target drive.\nPlease free some space on the drive and click Yes, or click No to cancel.\n\nTry again?", mProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                                break;
+                            {
+                                info.Status = FlashStatus.errorsSynchronized;
+                                return nOK;
+                            }
                         }
                         else
                         {
                             MessageBox.Show("Synchronization failed for unknown reason.", mProgramName);
-                            break;
+                            info.Status = FlashStatus.errorsSynchronized;
+                            return nOK;
                         }
                     }
                 }
@@ -375,12 +382,16 @@ namespace FlashEncrypter
                             if (MessageBox.Show("There is not enough space on the target drive. ("
                                 + Path.GetPathRoot(srcPath)
                                 + ").\nPlease free some space on the drive and click Yes, or click No to cancel.\n\nTry again?", mProgramName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
-                                break;
+                            {
+                                info.Status = FlashStatus.errorsSynchronized;
+                                return nOK;
+                            }
                         }
                         else
                         {
                             MessageBox.Show("Synchronization failed for unknown reason.\nLast error reported: " + mErrors.LastError, mProgramName);
-                            break;
+                            info.Status = FlashStatus.errorsSynchronized;
+                            return nOK;
                         }
                     }
                 }
@@ -543,7 +554,7 @@ namespace FlashEncrypter
             if (dir == null)
                 return;
 
-            if (Path.GetFileName(dir) == mPortableFolder)
+            if (String.Compare(Path.GetFileName(dir), mPortableFolder, true) == 0)
                 return; // it is root of portable software for flash
             try
             {
@@ -609,7 +620,7 @@ namespace FlashEncrypter
             foreach (string path in dirs)
             {
                 string fName = Path.GetFileName(path);
-                if (fName == mPortableFolder)
+                if (String.Compare(fName, mPortableFolder, true) == 0)
                     continue; // skip folder for portable programs
 
                 string template_path = Path.Combine(templateFolder, fName);
