@@ -354,8 +354,7 @@ namespace FlashEncrypter
 
         private void notifyIcon1_BalloonTipClicked(object sender, EventArgs e)
         {
-            EventArgs fakeEventArgs = new EventArgs();
-            buttonSynchronize_Click(notifyIcon1, fakeEventArgs);
+            buttonSynchronize_Click(notifyIcon1, EventArgs.Empty);
         }
 
         private void toolStripMenuWrite_Click(object sender, EventArgs e)
@@ -844,9 +843,9 @@ namespace FlashEncrypter
             }
         }
 
-        private void EjectFlashDrive(EncryptedFlashInfo? mCurrentFlashInfo)
+        private void EjectFlashDrive(EncryptedFlashInfo? flashInfo)
         {
-            string oldPath = Path.GetPathRoot(mCurrentFlashInfo.Value.path);
+            string oldPath = Path.GetPathRoot(flashInfo.Value.path);
 
             Thread worker = new Thread(new ParameterizedThreadStart(ThreadWork.DoWork));
             worker.Start(oldPath);
@@ -855,7 +854,6 @@ namespace FlashEncrypter
         private void AddPasswordlinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             FormPassword frmPw = new FormPassword(FormPassword.Mode.New);
-            frmPw = new FormPassword(FormPassword.Mode.New);
             frmPw.PasswordHint = "";
             frmPw.PasswordName = "new password";
             frmPw.Prompt = "Enter the password and name for this password. Optionally you can also enter a note about the password.";

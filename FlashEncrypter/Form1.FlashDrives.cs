@@ -736,12 +736,12 @@ namespace FlashEncrypter
             string fl = Path.GetPathRoot(securedFolder);
             fl = Path.Combine(fl, "flash_securer_info4.dat");
 
-            string img = System.Windows.Forms.SystemInformation.ComputerName;
+            string computerName = System.Windows.Forms.SystemInformation.ComputerName;
 
             string tmp = Path.GetTempFileName();
-            string drf = PasswordManager.KeyDataToString(Key, KeyName, KeyHint);
-            drf = img + "#-#_#\\" + drf;
-            byte[] arr = StrToByteArray(drf);
+            string keyData = PasswordManager.KeyDataToString(Key, KeyName, KeyHint);
+            keyData = computerName + "#-#_#\\" + keyData;
+            byte[] arr = StrToByteArray(keyData);
             PasswordManager.EncryptBytes(arr, tmp, "TRANSFER_KEY_PLACEHOLDER");
 
             try
@@ -915,8 +915,8 @@ namespace FlashEncrypter
                 bat = Path.Combine(bat, "Access secured data.bat");
 
                 string shortDest = Path.GetPathRoot(dest);
-                int hT = dest.IndexOf(shortDest) + shortDest.Length;
-                shortDest = dest.Substring(hT);
+                int rootEnd = dest.IndexOf(shortDest) + shortDest.Length;
+                shortDest = dest.Substring(rootEnd);
                 string txt = Path.Combine(shortDest, "setup.exe");
                 txt = "\"" + txt;
                 string volLabel = GetVolumeLabel(Path.GetPathRoot(secureFolderPath)).Replace("\"", "").Replace("%", "%%");

@@ -74,9 +74,9 @@ namespace FlashEncrypter
                                               MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dlgRes == System.Windows.Forms.DialogResult.Yes)
                 {
-                    var cfi = mCurrentFlashInfo.Value;
-                    SynchronizeFlashImage(ref cfi, true, SynchronizeMode.IfDifferent, false);
-                    mCurrentFlashInfo = cfi;
+                    var flashInfo = mCurrentFlashInfo.Value;
+                    SynchronizeFlashImage(ref flashInfo, true, SynchronizeMode.IfDifferent, false);
+                    mCurrentFlashInfo = flashInfo;
                 }
 
                 if (dlgRes == System.Windows.Forms.DialogResult.Cancel)
@@ -461,10 +461,10 @@ namespace FlashEncrypter
                 rk = rk.CreateSubKey("Software\\ZenviVan\\FlashSecurer");
                 if (rk != null)
                 {
-                    object oSubKeys = rk.GetValue("locals");
+                    object oLocals = rk.GetValue("locals");
                     rk.Close();
-                    if (oSubKeys != null)
-                        locals = (string)oSubKeys;
+                    if (oLocals != null)
+                        locals = (string)oLocals;
                 }
                 rk = null;
             }
@@ -473,10 +473,10 @@ namespace FlashEncrypter
             }
             if (locals.Length > 0)
             {
-                string[] mLocs = locals.Split(';');
-                foreach (string mLoc in mLocs)
-                    if (mLoc.Length > 0 && mLoc == Path.GetPathRoot(mLoc) && mLoc.EndsWith(Path.DirectorySeparatorChar.ToString())) // a drive root such as c:\
-                        drives.Add(mLoc);
+                string[] localDrives = locals.Split(';');
+                foreach (string localDrive in localDrives)
+                    if (localDrive.Length > 0 && localDrive == Path.GetPathRoot(localDrive) && localDrive.EndsWith(Path.DirectorySeparatorChar.ToString())) // a drive root such as c:\
+                        drives.Add(localDrive);
             }
 
             if (drives.Count > 0)
@@ -892,8 +892,8 @@ namespace FlashEncrypter
             treeView1.ShowPlusMinus = false;
             treeView1.ShowRootLines = false;
 
-            EncryptedFlashInfo[] fis2 = mFlashManager.GetFlashImages();
-            foreach (EncryptedFlashInfo fi in fis2)
+            EncryptedFlashInfo[] flashInfos = mFlashManager.GetFlashImages();
+            foreach (EncryptedFlashInfo fi in flashInfos)
             {
                 var node = new TreeNode(fi.flashName);
                 node.ImageIndex = 1;

@@ -247,10 +247,9 @@ namespace FlashEncrypter
 
                 if (len > 0)
                 {
-                    long l = len;
-                    data = new byte[l];
+                    data = new byte[len];
                     dataLen = binReader.Read(data, 0, len);
-                    if (dataLen != l)
+                    if (dataLen != len)
                         throw new System.IO.IOException("File could not be read fully.");
                 }
                 binReader.Close();
