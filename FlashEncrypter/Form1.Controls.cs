@@ -474,6 +474,8 @@ namespace FlashEncrypter
             if(folderDialog.ShowDialog() == DialogResult.OK)
             {
                 string foldername = Path.GetFileName(folderDialog.SelectedPath);
+                if (foldername.Length == 0) // a drive root: copy it into a folder named after the drive
+                    foldername = ("Drive " + folderDialog.SelectedPath.Trim('\\', '/', ':')).Trim();
                 string targetDir = Path.Combine(mCurrentFlashInfo.Value.Image, foldername);
 
                 try
@@ -670,6 +672,7 @@ namespace FlashEncrypter
             {
                 DrivesInfolabel.Text = "";
                 DrivesPathlabel.Text = "";
+                DrivesPasswordlabel.Text = "";
                 DrivesSizelabel.Text = "";
             }
         }

@@ -257,6 +257,7 @@ namespace FlashEncrypter
                                 if (rkd != null)
                                 {
                                     rkd.DeleteSubKey("FlashSecurer");
+                                    rkd.Close();
                                 }
                             }
                             catch (System.Exception ext)
@@ -752,6 +753,7 @@ namespace FlashEncrypter
             catch (Exception ex)
             {
                 mErrors.Report("Error creating settings file on flash, message: " + ex.Message, "CopyTransferSettings");
+                File.Delete(tmp);
                 return false;
             }
 

@@ -135,6 +135,7 @@ namespace FlashEncrypter
                 fp.SavePassword = false;
                 if (fp.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                     pass = fp.Password;
+                fp.Dispose();
             }
             
             return pass;
@@ -199,6 +200,7 @@ namespace FlashEncrypter
                         {
                             info.Status = FlashStatus.connected;
                             Cursor.Current = prevCurr;
+                            fs.Dispose();
                             return 0;
                         }
                         fs.SelectedAction = FormSynchronize.Action.FlashToImage;
@@ -219,6 +221,7 @@ namespace FlashEncrypter
                         mRecurse = true;
                         Cursor.Current = prevCurr;
                         DoSelectedSynchroAction(fs.SelectedAction);
+                        fs.Dispose();
                         info = mCurrentFlashInfo.Value;
                         mRecurse = false;
                         fileSystemWatcher1.Path = info.Image;
@@ -229,6 +232,7 @@ namespace FlashEncrypter
                     {
                         info.Status = FlashStatus.connected;
                         Cursor.Current = prevCurr;
+                        fs.Dispose();
                         return 0;
                     }                   
                 }
@@ -241,6 +245,7 @@ namespace FlashEncrypter
             bool bAskedForPass;
             bool bRetryPassword;
             int nErrors = 0;
+            bool watching = fileSystemWatcher1.EnableRaisingEvents; // restored when flash-to-image fails
             do // repeat while the user wants to enter the password again
             {
                 bRetryPassword = false;
@@ -251,6 +256,7 @@ namespace FlashEncrypter
                     info.Status = FlashStatus.nopassword;
                     MessageBox.Show("The encrypted files on this flash drive will not be accessible because the password is unknown.", "Flash Securer - " + info.flashName);
                     Cursor.Current = prevCurr;
+                    fileSystemWatcher1.EnableRaisingEvents = watching;
                     return res;
                 }
 
@@ -298,6 +304,8 @@ namespace FlashEncrypter
                                 }
 
                                 info.Status = FlashStatus.errorsSynchronized;
+                                Cursor.Current = prevCurr;
+                                fileSystemWatcher1.EnableRaisingEvents = watching;
                                 return res;
                             }
 
@@ -306,6 +314,8 @@ namespace FlashEncrypter
                                 mProgramName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                             info.Status = FlashStatus.errorsSynchronized;
+                            Cursor.Current = prevCurr;
+                            fileSystemWatcher1.EnableRaisingEvents = watching;
                             return res;
                         }
                         else if (ksf.Reason == SynchronizeFailedException.Reasons.OutOfFreeSpace)
@@ -319,12 +329,16 @@ namespace FlashEncrypter
                                 continue;
 
                             info.Status = FlashStatus.errorsSynchronized;
+                            Cursor.Current = prevCurr;
+                            fileSystemWatcher1.EnableRaisingEvents = watching;
                             return res;
                         }
                         else
                         {
                             MessageBox.Show("Synchronization failed for unknown reason.", mProgramName);
                             info.Status = FlashStatus.errorsSynchronized;
+                            Cursor.Current = prevCurr;
+                            fileSystemWatcher1.EnableRaisingEvents = watching;
                             return res;
                         }
                     } // on synch err
@@ -367,12 +381,14 @@ namespace FlashEncrypter
                                 continue;
 
                             info.Status = FlashStatus.errorsSynchronized;
+                            Cursor.Current = prevCurr;
                             return res;
                         }
                         else
                         {
                             MessageBox.Show("Synchronization failed for unknown reason.", mProgramName);
                             info.Status = FlashStatus.errorsSynchronized;
+                            Cursor.Current = prevCurr;
                             return res;
                         }
                     } // on synch err

@@ -831,7 +831,7 @@ namespace FlashEncrypter
 
         public void DeleteFlashImageInfo(string flashName)
         {
-            string saveFile = Path.Combine(GetImageListPath(), flashName + ".xml");
+            string saveFile = Path.Combine(GetImageListPath(), string.Join("_", flashName.Split('?', ':', '\\', '/', '*', '"', '<', '>', '|')) + ".xml"); // named as AddFlashImageInfo saves it
             if (File.Exists(saveFile))
             {
                 File.Delete(saveFile);
@@ -841,7 +841,7 @@ namespace FlashEncrypter
         public bool GetFlashImageInfoDateTime(string flashName, out DateTime time)
         {
             time = DateTime.MinValue;
-            string saveFile = Path.Combine(GetImageListPath(), flashName + ".xml");
+            string saveFile = Path.Combine(GetImageListPath(), string.Join("_", flashName.Split('?', ':', '\\', '/', '*', '"', '<', '>', '|')) + ".xml"); // named as AddFlashImageInfo saves it
             if (!File.Exists(saveFile))
                 return false;
             time = File.GetLastWriteTime(saveFile);
@@ -927,7 +927,8 @@ namespace FlashEncrypter
                 {
                     File.Copy(templateFile, desktopFile);
                     File.SetAttributes(desktopFile, File.GetAttributes(desktopFile) | FileAttributes.Hidden | FileAttributes.ReadOnly);
-                    File.Copy(tempIcon, folderIconFile);
+                    if (new FileInfo(tempIcon).Length > 0) // empty when the image had no folder.ico
+                        File.Copy(tempIcon, folderIconFile);
 
                     File.Delete(templateFile);
                     File.Delete(tempIcon);

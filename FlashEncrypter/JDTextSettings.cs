@@ -39,7 +39,7 @@ namespace FlashEncrypter
                 {
                     string enditem = "</" + name + ">";
                     int pos2 = text.LastIndexOf(enditem);
-                    if (pos2 > pos1 + startitem.Length)
+                    if (pos2 >= pos1 + startitem.Length)
                         val = text.Substring(pos1 + startitem.Length, pos2 - pos1 - startitem.Length);
                 }
                 sr.Close();
@@ -73,12 +73,12 @@ namespace FlashEncrypter
                 }
                 splitchars = new char[2] { '<', '>' };
                 readedline = readedline.Trim();
-                string[] vals = readedline.Split(splitchars, StringSplitOptions.RemoveEmptyEntries);
-                if (vals.Length != 3)
+                string[] vals = readedline.Split(splitchars); // "", name, value, /name, ""
+                if (vals.Length != 5)
                 continue;
 
-                name = vals[0];
-                value = vals[1];
+                name = vals[1];
+                value = vals[2];
                 return true;
 
             }

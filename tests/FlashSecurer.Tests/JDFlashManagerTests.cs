@@ -136,7 +136,7 @@ namespace FlashEncrypter.Tests
         [Fact]
         public void The_wizards_info_file_makes_the_drive_known()
         {
-            string flashName = "TestFlash " + Guid.NewGuid().ToString("N");
+            string flashName = "TestFlash: " + Guid.NewGuid().ToString("N");
             string secured = mTemp.Sub("Secured");
             FlashWizard.WriteFlashInfo(mTemp.Path, secured, "key name", "key <hint> & note", flashName);
             try
@@ -155,6 +155,20 @@ namespace FlashEncrypter.Tests
                 mManager.DeleteFlashImageInfo(flashName);
             }
             Assert.DoesNotContain(mManager.GetFlashImages(), known => known.flashName == flashName);
+        }
+
+        [Fact]
+        public void ClearImage_empties_the_image_and_keeps_its_desktop_ini_only()
+        {
+            EncryptedFlashInfo info = new EncryptedFlashInfo();
+            info.Image = mTemp.Sub("image");
+            Write("[.ShellClassInfo]", DateTime.Now, "image", "desktop.ini");
+            Write("plain", DateTime.Now, "image", "sub", "file.txt");
+
+            mManager.ClearImage(info);
+
+            Assert.Equal(new[] { "desktop.ini" }, Array.ConvertAll(Directory.GetFileSystemEntries(info.Image), Path.GetFileName));
+            Assert.Equal("[.ShellClassInfo]", File.ReadAllText(Path.Combine(info.Image, "desktop.ini")));
         }
 
         [Fact]

@@ -20,8 +20,10 @@ namespace FlashEncrypter.Tests
             settings.WriteItem("name", "first");
             settings.WriteItem("size", "12");
             settings.WriteItem("name", "second");
+            settings.WriteItem("note", "");
 
             Assert.Equal("second", settings.ReadItem("name"));
+            Assert.Equal("", settings.ReadItem("note"));
             Assert.Null(settings.ReadItem("missing"));
 
             string name, value;
@@ -31,6 +33,8 @@ namespace FlashEncrypter.Tests
             Assert.Equal("size=12", name + "=" + value);
             Assert.True(settings.EnumerateItems(out name, out value, false));
             Assert.Equal("name=second", name + "=" + value);
+            Assert.True(settings.EnumerateItems(out name, out value, false));
+            Assert.Equal("note=", name + "=" + value);
             Assert.False(settings.EnumerateItems(out name, out value, false));
         }
 
