@@ -1,5 +1,9 @@
 using Xunit;
 
+// Mono at times loads BouncyCastle badly when test classes first reach it on several threads at
+// once ("Method has zero rva"); the program itself uses it from one thread only.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FlashEncrypter.Tests
 {
     public class Form1Tests
