@@ -829,9 +829,15 @@ namespace FlashEncrypter
             File.Copy(infoFilePath, saveFile, true);
         }
 
+        // the saved info file of a flash, named as AddFlashImageInfo saves it
+        private string GetFlashImageInfoPath(string flashName)
+        {
+            return Path.Combine(GetImageListPath(), string.Join("_", flashName.Split('?', ':', '\\', '/', '*', '"', '<', '>', '|')) + ".xml");
+        }
+
         public void DeleteFlashImageInfo(string flashName)
         {
-            string saveFile = Path.Combine(GetImageListPath(), string.Join("_", flashName.Split('?', ':', '\\', '/', '*', '"', '<', '>', '|')) + ".xml"); // named as AddFlashImageInfo saves it
+            string saveFile = GetFlashImageInfoPath(flashName);
             if (File.Exists(saveFile))
             {
                 File.Delete(saveFile);
@@ -841,7 +847,7 @@ namespace FlashEncrypter
         public bool GetFlashImageInfoDateTime(string flashName, out DateTime time)
         {
             time = DateTime.MinValue;
-            string saveFile = Path.Combine(GetImageListPath(), string.Join("_", flashName.Split('?', ':', '\\', '/', '*', '"', '<', '>', '|')) + ".xml"); // named as AddFlashImageInfo saves it
+            string saveFile = GetFlashImageInfoPath(flashName);
             if (!File.Exists(saveFile))
                 return false;
             time = File.GetLastWriteTime(saveFile);
